@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
+
+public class Encryption64
+{
+    private byte[] key = new byte[0];
+    private byte[] IV = {18, 52, 86, 120, 144, 171, 205, 239};
+
+    public string Decrypt(string stringToDecrypt, string sEncryptionKey)
+    {
+        byte[] inputByteArray = new byte[stringToDecrypt.Length + 1];
+        
+        try
+        {
+            key = System.Text.Encoding.UTF8.GetBytes(sEncryptionKey.Substring(0, 8));
+            DESCryptoServiceProvider des = new DESCryptoServiceProvider();
+            inputByteArray = Convert.FromBase64String(stringToDecrypt);
+            
+            MemoryStream ms = new MemoryStream();
+            CryptoStream cs = new CryptoStream(ms, des.CreateDecryptor(key, IV), CryptoStreamMode.Write);
+           
+            cs.Write(inputByteArray, 0, inputByteArray.Length);
+            cs.FlushFinalBlock();
+            System.Text.Encoding encoding = System.Text.Encoding.UTF8;
+
+            return encoding.GetString(ms.ToArray());
+        }
+        catch (Exception e)
+        {
+            return e.Message;
+        }
+    }
+
+    public string Encrypt(string stringToEncrypt, string SEncryptionKey)
+    {
+        try
+        {
+            key = System.Text.Encoding.UTF8.GetBytes(SEncryptionKey.Substring(0, 8));
+            DESCryptoServiceProvider des = new DESCryptoServiceProvider();
+            byte[] inputByteArray = System.Text.Encoding.UTF8.GetBytes(stringToEncrypt);
+            MemoryStream ms = new MemoryStream();
+            CryptoStream cs = new CryptoStream(ms, des.CreateEncryptor(key, IV), CryptoStreamMode.Write);
+
+            cs.Write(inputByteArray, 0, inputByteArray.Length);
+            cs.FlushFinalBlock();
+
+            string str = Convert.ToBase64String(ms.ToArray());
+            return str;
+        }
+        catch (Exception e)
+        {
+            return e.Message;
+        }
+    }
+}
