@@ -1,0 +1,11 @@
+#!/usr/bin/env bash
+# Builds everything and runs the tests under Mono.
+source "$(dirname "${BASH_SOURCE[0]}")/common.sh"
+need_packages mono-complete
+
+dotnet build Backend.csproj -nologo -v q
+dotnet test tests/Backend.Tests -nologo 2>&1 | tee "$RUN/test.log"
+status=${PIPESTATUS[0]}
+# The plain closing line: N passed, N failed.
+sed -n 's/.*Failed: *\([0-9]*\), Passed: *\([0-9]*\),.*/\2 passed, \1 failed/p' "$RUN/test.log" | tail -n 1
+exit "$status"
