@@ -1,7 +1,10 @@
 #!/usr/bin/env bash
 # Builds everything and runs the tests under Mono.
 source "$(dirname "${BASH_SOURCE[0]}")/common.sh"
+source scripts/services.sh
 need_packages mono-complete
+start_mariadb
+start_sqlserver
 
 dotnet build Backend.csproj -nologo -v q
 dotnet test tests/Backend.Tests -nologo 2>&1 | tee "$RUN/test.log"
