@@ -554,7 +554,7 @@ public class Functions
         sbSproc.Append("proc_GetEmailBoughtRecently ");
         sbSproc.Append(db.FormatSql(strEmailAddress, false));
         sbSproc.Append(", ");
-        sbSproc.Append(db.FormatSql(dtmMaxDate.ToString("yyyy-MM-dd hh:mm:ss"), false));
+        sbSproc.Append(db.FormatSql(dtmMaxDate.ToString("yyyy-MM-dd HH:mm:ss"), false));
 
         try
         {

@@ -17,3 +17,15 @@ public static class Db
         }
     }
 }
+
+/// <summary>A visit tracked the way a landing page tracks it.</summary>
+public static class Visit
+{
+    public static int New(string query = "PID=p1")
+    {
+        var context = Web.Request(query);
+        var table = Functions.TrackVisit("1", "session-1", "http://shop.example/", "127.0.0.1", "test browser", "",
+            query, context.Request.QueryString);
+        return System.Convert.ToInt32(table.Rows[0]["VisitID"]);
+    }
+}

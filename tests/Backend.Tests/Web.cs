@@ -4,6 +4,9 @@ using System.Web;
 using System.Web.Hosting;
 using System.Web.SessionState;
 
+// HttpContext.Current, the settings and LPLanguage are shared: one test at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 /// <summary>
 /// Builds the System.Web request that a page of the site would run in, and makes it current.
 /// </summary>
