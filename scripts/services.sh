@@ -1,6 +1,7 @@
 # Shared by scripts/test.sh and scripts/start.sh: starts the services, each ended when the script ends.
 PIDS=()
 trap 'kill "${PIDS[@]}" 2>/dev/null; wait 2>/dev/null' EXIT
+trap 'exit 130' INT TERM
 
 wait_port() {
   for _ in $(seq 1 120); do
@@ -37,4 +38,13 @@ start_sqlserver() {
   PIDS+=($!)
   wait_port 1433
   echo "SQL Server stand-in on 127.0.0.1:1433 (pid ${PIDS[-1]})"
+}
+
+# The order service stand-in on 127.0.0.1:8731.
+start_orderservice() {
+  dotnet build stubs/OrderService -nologo -v q -o "$RUN/orderservice" >/dev/null
+  mono "$RUN/orderservice/OrderServiceStandIn.exe" >"$RUN/orderservice.log" 2>&1 &
+  PIDS+=($!)
+  wait_port 8731
+  echo "Order service stand-in on http://127.0.0.1:8731/OrderService (pid ${PIDS[-1]})"
 }
