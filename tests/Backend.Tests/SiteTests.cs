@@ -58,7 +58,7 @@ public class SiteTests
     }
 
     [Fact]
-    public void SendExceptionMailsThePageTheMessageAndTheException()
+    public async Task SendExceptionMailsThePageTheMessageAndTheException()
     {
         Web.Request();
         var listener = new TcpListener(IPAddress.Loopback, 2525);
@@ -75,7 +75,7 @@ public class SiteTests
                 Functions.SendException("billing_info.aspx", 0, ex, "Functions.InsertCreditCardInfo");
             }
 
-            Assert.True(mail.Wait(TimeSpan.FromSeconds(20)));
+            Assert.Same(mail, await Task.WhenAny(mail, Task.Delay(TimeSpan.FromSeconds(20))));
             Assert.Contains("Subject: Landing page error", mail.Result);
             Assert.Contains("Page Name : billing_info.aspx", mail.Result);
             Assert.Contains("Message : Functions.InsertCreditCardInfo", mail.Result);
