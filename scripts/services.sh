@@ -31,20 +31,12 @@ start_mariadb() {
   echo "MariaDB on 127.0.0.1:3306 (pid ${PIDS[-1]})"
 }
 
-# The SQL Server stand-in on 127.0.0.1:1433.
-start_sqlserver() {
-  dotnet build stubs/SqlServer -nologo -v q -o "$RUN/sqlserver" >/dev/null
-  dotnet "$RUN/sqlserver/SqlServer.dll" >"$RUN/sqlserver.log" 2>&1 &
+# A stand-in: stubs/PROJECT built into .run/PROJECT, PROGRAM run by RUNNER, ready once PORT answers.
+start_standin() {
+  local project=$1 runner=$2 program=$3 port=$4 what=$5
+  dotnet build "stubs/$project" -nologo -v q -o "$RUN/$project" >/dev/null
+  $runner "$RUN/$project/$program" >"$RUN/$project.log" 2>&1 &
   PIDS+=($!)
-  wait_port 1433
-  echo "SQL Server stand-in on 127.0.0.1:1433 (pid ${PIDS[-1]})"
-}
-
-# The order service stand-in on 127.0.0.1:8731.
-start_orderservice() {
-  dotnet build stubs/OrderService -nologo -v q -o "$RUN/orderservice" >/dev/null
-  mono "$RUN/orderservice/OrderServiceStandIn.exe" >"$RUN/orderservice.log" 2>&1 &
-  PIDS+=($!)
-  wait_port 8731
-  echo "Order service stand-in on http://127.0.0.1:8731/OrderService (pid ${PIDS[-1]})"
+  wait_port "$port"
+  echo "$what (pid ${PIDS[-1]})"
 }

@@ -6,8 +6,8 @@ need_packages mono-complete mariadb-server nginx mono-fastcgi-server4 python3-ai
 
 dotnet build Backend.csproj -nologo -v q >/dev/null
 start_mariadb
-start_sqlserver
-start_orderservice
+start_standin SqlServer dotnet SqlServer.dll 1433 "SQL Server stand-in on 127.0.0.1:1433"
+start_standin OrderService mono OrderServiceStandIn.exe 8731 "Order service stand-in on http://127.0.0.1:8731/OrderService"
 
 # The mail receiver for the error reports (web/Web.config's ExternalSMTP_*): mails are printed to .run/mail.log.
 /usr/bin/python3 -m aiosmtpd -n -l 127.0.0.1:2525 >"$RUN/mail.log" 2>&1 &

@@ -4,7 +4,7 @@ source "$(dirname "${BASH_SOURCE[0]}")/common.sh"
 source scripts/services.sh
 need_packages mono-complete
 start_mariadb
-start_sqlserver
+start_standin SqlServer dotnet SqlServer.dll 1433 "SQL Server stand-in on 127.0.0.1:1433"
 
 dotnet build Backend.csproj -nologo -v q
 dotnet test tests/Backend.Tests -nologo 2>&1 | tee "$RUN/test.log"
