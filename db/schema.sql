@@ -391,11 +391,15 @@ BEGIN
 END //
 
 -- Orders, invoices and promo codes: prices come from the sale process detail, less the promo's discount
+CREATE FUNCTION fn_PromoPrice(p_ProductPrice DECIMAL(10,2), p_PromoCode VARCHAR(50)) RETURNS DECIMAL(10,2) READS SQL DATA
+BEGIN
+  RETURN GREATEST(p_ProductPrice - IFNULL((SELECT Discount FROM PromoCode WHERE PromoCode = p_PromoCode), 0), 0);
+END //
+
 CREATE PROCEDURE proc_GetSalePriceWithSaleProcessDetail(IN p_SaleProcessDetailID INT, IN p_PromoCode VARCHAR(50))
 BEGIN
-  SELECT s.SaleProcessDetailID, GREATEST(s.ProductPrice - IFNULL(p.Discount, 0), 0) AS ProductPrice, s.ShippingPrice
-  FROM SaleProcessDetail s LEFT JOIN PromoCode p ON p.PromoCode = p_PromoCode
-  WHERE s.SaleProcessDetailID = p_SaleProcessDetailID;
+  SELECT SaleProcessDetailID, fn_PromoPrice(ProductPrice, p_PromoCode) AS ProductPrice, ShippingPrice
+  FROM SaleProcessDetail WHERE SaleProcessDetailID = p_SaleProcessDetailID;
 END //
 
 CREATE PROCEDURE proc_InsertOrderUsingSaleProcessDetailWithPromoOPGR(IN p_WebsiteID INT, IN p_VisitID INT, IN p_CTID INT,
@@ -422,10 +426,9 @@ CREATE PROCEDURE proc_InsertOrder(IN p_WebsiteID INT, IN p_VisitID INT, IN p_CTI
 BEGIN
   INSERT INTO Orders (WebsiteID, VisitID, CTID, SaleProcessDetailID, PromoCode, Notes, ExternalOrderID,
     TotalProductBilledAmount, TotalShippingBilledAmount)
-  SELECT p_WebsiteID, p_VisitID, p_CTID, s.SaleProcessDetailID, p_PromoCode, p_Notes, p_ExternalOrderID,
-    GREATEST(s.ProductPrice - IFNULL(p.Discount, 0), 0), s.ShippingPrice
-  FROM SaleProcessDetail s LEFT JOIN PromoCode p ON p.PromoCode = p_PromoCode
-  WHERE s.SaleProcessDetailID = p_SaleProcessDetailID;
+  SELECT p_WebsiteID, p_VisitID, p_CTID, SaleProcessDetailID, p_PromoCode, p_Notes, p_ExternalOrderID,
+    fn_PromoPrice(ProductPrice, p_PromoCode), ShippingPrice
+  FROM SaleProcessDetail WHERE SaleProcessDetailID = p_SaleProcessDetailID;
   IF ROW_COUNT() = 0 THEN
     SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Unknown sale process detail';
   END IF;
