@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 
@@ -14,12 +15,13 @@ public class Encryption64
         
         try
         {
-            key = System.Text.Encoding.UTF8.GetBytes(sEncryptionKey.Substring(0, 8));
-            DESCryptoServiceProvider des = new DESCryptoServiceProvider();
+            key = System.Text.Encoding.UTF8.GetBytes(sEncryptionKey).Take(8).ToArray();
+            using DESCryptoServiceProvider des = new DESCryptoServiceProvider();
             inputByteArray = Convert.FromBase64String(stringToDecrypt);
             
-            MemoryStream ms = new MemoryStream();
-            CryptoStream cs = new CryptoStream(ms, des.CreateDecryptor(key, IV), CryptoStreamMode.Write);
+            using MemoryStream ms = new MemoryStream();
+            using ICryptoTransform transform = des.CreateDecryptor(key, IV);
+            using CryptoStream cs = new CryptoStream(ms, transform, CryptoStreamMode.Write);
            
             cs.Write(inputByteArray, 0, inputByteArray.Length);
             cs.FlushFinalBlock();
@@ -29,7 +31,7 @@ public class Encryption64
         }
         catch (Exception e)
         {
-            return e.Message;
+            throw;
         }
     }
 
@@ -37,11 +39,12 @@ public class Encryption64
     {
         try
         {
-            key = System.Text.Encoding.UTF8.GetBytes(SEncryptionKey.Substring(0, 8));
-            DESCryptoServiceProvider des = new DESCryptoServiceProvider();
+            key = System.Text.Encoding.UTF8.GetBytes(SEncryptionKey).Take(8).ToArray();
+            using DESCryptoServiceProvider des = new DESCryptoServiceProvider();
             byte[] inputByteArray = System.Text.Encoding.UTF8.GetBytes(stringToEncrypt);
-            MemoryStream ms = new MemoryStream();
-            CryptoStream cs = new CryptoStream(ms, des.CreateEncryptor(key, IV), CryptoStreamMode.Write);
+            using MemoryStream ms = new MemoryStream();
+            using ICryptoTransform transform = des.CreateEncryptor(key, IV);
+            using CryptoStream cs = new CryptoStream(ms, transform, CryptoStreamMode.Write);
 
             cs.Write(inputByteArray, 0, inputByteArray.Length);
             cs.FlushFinalBlock();
@@ -51,7 +54,7 @@ public class Encryption64
         }
         catch (Exception e)
         {
-            return e.Message;
+            throw;
         }
     }
 }

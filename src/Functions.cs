@@ -113,12 +113,17 @@ public class Functions
 
     #region " Call the Pixel "
 
+    private static readonly Random rnd = new Random();
+
     public static int NumberRand()
     {
-        Random rnd = new Random();
-        int r = rnd.Next(1000000);
+        int r;
+        lock (rnd)
+            r = rnd.Next(1000000);
         return r;
     }
+
+    private static readonly object counterLock = new object();
 
     /// <summary>
     /// Call Update Counter Properties Cache File
@@ -132,6 +137,7 @@ public class Functions
         string strFilename;
         strFilename = System.Web.HttpContext.Current.Server.MapPath("~/App_Data/Counter.xml");
 
+        lock (counterLock)
         if (System.IO.File.Exists(strFilename))
         {
             System.Xml.XmlDocument xmldocCounters = new System.Xml.XmlDocument();
@@ -151,6 +157,7 @@ public class Functions
         string strFilename;
         strFilename = System.Web.HttpContext.Current.Server.MapPath("~/App_Data/Counter.xml");
 
+        lock (counterLock)
         if (System.IO.File.Exists(strFilename))
         {
             System.Xml.XmlDocument xmldocCounters = new System.Xml.XmlDocument();
@@ -294,6 +301,7 @@ public class Functions
                             {
                                 Value = dtbl.Rows[0][dc].ToString();
                                 pixelUrl = pixelUrl.Replace(string.Concat(udfCharacter, UDF, udfCharacter), Value);
+                                intLastPosition = intPosition + Value.Length - 1;
                                 break;
                             }
                         }
@@ -1842,6 +1850,7 @@ public class Functions
     {
         SQLServer objdb = new SQLServer();
         StringBuilder sbSproc = new StringBuilder();
+        EncryptionRC4 objEnc = new EncryptionRC4();
 
         //Start SQL
         sbSproc.Append("proc_InsertExitBilling ");
@@ -1854,11 +1863,11 @@ public class Functions
         sbSproc.Append(", ");
         sbSproc.Append(objdb.FormatSql(CCType, false));
         sbSproc.Append(", ");
-        sbSproc.Append(objdb.FormatSql(CCNumber, false));
+        sbSproc.Append(objdb.FormatSql(objEnc.Encrypt(CCNumber ?? "", objEnc.EncKey), false));
         sbSproc.Append(", ");
         sbSproc.Append(objdb.FormatSql(NameOnCard, false));
         sbSproc.Append(", ");
-        sbSproc.Append(objdb.FormatSql(CVV2, false));
+        sbSproc.Append(objdb.FormatSql(objEnc.Encrypt(CVV2 ?? "", objEnc.EncKey), false));
         sbSproc.Append(", ");
         sbSproc.Append(objdb.FormatSql(ExpMonth, false));
         sbSproc.Append(", ");
@@ -2081,7 +2090,7 @@ public class Functions
             FirstName.Attributes["class"] = FirstName.Attributes["class"] + " error";
         }
         else
-            FirstName.Attributes["class"].Replace("error", "");
+            FirstName.Attributes["class"] = FirstName.Attributes["class"]?.Replace("error", "");
 
         //VALIDATE LAST NAME
         if (!Regex.IsMatch(Lastname.Text, @"^[a-zA-Z\s\'\.\-]+$"))
@@ -2090,7 +2099,7 @@ public class Functions
             Lastname.Attributes["class"] = Lastname.Attributes["class"] + " error";
         }
         else
-            Lastname.Attributes["class"].Replace("error", "");
+            Lastname.Attributes["class"] = Lastname.Attributes["class"]?.Replace("error", "");
 
         //VALIDATE ADDRESS1
         if (!Regex.IsMatch(Address1.Text, @"^[A-Za-z0-9]"))
@@ -2099,7 +2108,7 @@ public class Functions
             Address1.Attributes["class"] = Address1.Attributes["class"] + " error";
         }
         else
-            Address1.Attributes["class"].Replace("error", "");
+            Address1.Attributes["class"] = Address1.Attributes["class"]?.Replace("error", "");
 
         //VALIDATE ADDRESS2
         if (Address2.Text.Length > 0)
@@ -2110,7 +2119,7 @@ public class Functions
                 Address2.Attributes["class"] = Address2.Attributes["class"] + " error";
             }
             else
-                Address2.Attributes["class"].Replace("error", "");
+                Address2.Attributes["class"] = Address2.Attributes["class"]?.Replace("error", "");
         }
 
         //VALIDATE CITY
@@ -2120,7 +2129,7 @@ public class Functions
             City.Attributes["class"] = City.Attributes["class"] + " error";
         }
         else
-            City.Attributes["class"].Replace("error", "");
+            City.Attributes["class"] = City.Attributes["class"]?.Replace("error", "");
 
         //validate county
         if (string.IsNullOrEmpty(County.SelectedValue))
@@ -2129,7 +2138,7 @@ public class Functions
             County.Attributes["class"] = County.Attributes["class"] + " error";
         }
         else
-            County.Attributes["class"].Replace("error", "");
+            County.Attributes["class"] = County.Attributes["class"]?.Replace("error", "");
 
 
         //VALIDATE ZIP
@@ -2139,7 +2148,7 @@ public class Functions
             Zip.Attributes["class"] = Zip.Attributes["class"] + " error";
         }
         else
-            Zip.Attributes["class"].Replace("error", "");
+            Zip.Attributes["class"] = Zip.Attributes["class"]?.Replace("error", "");
 
         //VALIDATE PHONE
         if (!Regex.IsMatch(Phone.Text, @"^[0-9\(\)\+\.\s-]{11,}$"))
@@ -2148,7 +2157,7 @@ public class Functions
             Phone.Attributes["class"] = Phone.Attributes["class"] + " error";
         }
         else
-            Phone.Attributes["class"].Replace("error", "");
+            Phone.Attributes["class"] = Phone.Attributes["class"]?.Replace("error", "");
 
         //VALIDATE EMAIL 
 
@@ -2158,7 +2167,7 @@ public class Functions
             Email.Attributes["class"] = Email.Attributes["class"] + " error";
         }
         else
-            Email.Attributes["class"].Replace("error", "");
+            Email.Attributes["class"] = Email.Attributes["class"]?.Replace("error", "");
 
         if (strMsg.Length > 0)
         {
@@ -2184,7 +2193,7 @@ public class Functions
             NameOnCard.Attributes["class"] = NameOnCard.Attributes["class"] + " error";
         }
         else
-            NameOnCard.Attributes["class"].Replace("error", "");
+            NameOnCard.Attributes["class"] = NameOnCard.Attributes["class"]?.Replace("error", "");
 
         //Card Number
         numInteen = 0;
@@ -2201,7 +2210,7 @@ public class Functions
                 CardNumber.Attributes["class"] = CardNumber.Attributes["class"] + " error";
             }
             else
-                CardNumber.Attributes["class"].Replace("error", "");
+                CardNumber.Attributes["class"] = CardNumber.Attributes["class"]?.Replace("error", "");
 
         }
 
@@ -2222,8 +2231,8 @@ public class Functions
         }
         else
         {
-            ExpYear.Attributes["class"].Replace("error", "");
-            ExpMonth.Attributes["class"].Replace("error", "");
+            ExpYear.Attributes["class"] = ExpYear.Attributes["class"]?.Replace("error", "");
+            ExpMonth.Attributes["class"] = ExpMonth.Attributes["class"]?.Replace("error", "");
         }
 
         //Security Code
@@ -2233,7 +2242,7 @@ public class Functions
             SecurityCode.Attributes["class"] = SecurityCode.Attributes["class"] + " error";
         }
         else
-            SecurityCode.Attributes["class"].Replace("error", "");
+            SecurityCode.Attributes["class"] = SecurityCode.Attributes["class"]?.Replace("error", "");
 
         //Authorize
         if (!bAuthorize.Checked)
@@ -2243,7 +2252,7 @@ public class Functions
         }
         else
         {
-            lbAuthorize.Style["color"] = "#ff3000";
+            lbAuthorize.Style["color"] = "#ffffff";
         }
 
         if (strMsg.Length > 0)
@@ -2276,7 +2285,7 @@ public class Functions
                 CardNumber.Attributes["class"] = CardNumber.Attributes["class"] + " error";
             }
             else
-                CardNumber.Attributes["class"].Replace("error", "");
+                CardNumber.Attributes["class"] = CardNumber.Attributes["class"]?.Replace("error", "");
         }
 
         //Expire Date
@@ -2296,8 +2305,8 @@ public class Functions
         }
         else
         {
-            ExpYear.Attributes["class"].Replace("error", "");
-            ExpMonth.Attributes["class"].Replace("error", "");
+            ExpYear.Attributes["class"] = ExpYear.Attributes["class"]?.Replace("error", "");
+            ExpMonth.Attributes["class"] = ExpMonth.Attributes["class"]?.Replace("error", "");
         }
 
         //Security Code
@@ -2308,7 +2317,7 @@ public class Functions
         }
         else
         {
-            SecurityCode.Attributes["class"].Replace("error", "");
+            SecurityCode.Attributes["class"] = SecurityCode.Attributes["class"]?.Replace("error", "");
         }
 
         if (strMsg.Length > 0)
@@ -2426,7 +2435,7 @@ public class Functions
 
             string[] arrMails = ConfigurationManager.AppSettings.Get("ErrorRecipientEmail").Split(',');
 
-            System.Net.Mail.MailMessage newMail = new System.Net.Mail.MailMessage();
+            using System.Net.Mail.MailMessage newMail = new System.Net.Mail.MailMessage();
             newMail.From = new MailAddress(ConfigurationManager.AppSettings.Get("ErrorSenderEmail"), ConfigurationManager.AppSettings.Get("ErrorSenderEmailName"));
             foreach (string mail in arrMails)
             {
@@ -2438,7 +2447,7 @@ public class Functions
             //To send email via External SMPT
             if (ConfigurationManager.AppSettings.Get("ErrorSMTPtoUse") == "External")
             {
-                SmtpClient client = new SmtpClient(ConfigurationManager.AppSettings.Get("ExternalSMTP_Host"), int.Parse(ConfigurationManager.AppSettings.Get("ExternalSMTP_Port")))
+                using SmtpClient client = new SmtpClient(ConfigurationManager.AppSettings.Get("ExternalSMTP_Host"), int.Parse(ConfigurationManager.AppSettings.Get("ExternalSMTP_Port")))
                 {
                     EnableSsl = bool.Parse(ConfigurationManager.AppSettings.Get("ExternalSMTP_EnableSsl")),
                     Credentials = new NetworkCredential(ConfigurationManager.AppSettings.Get("ExternalSMTP_Username"),
@@ -2449,7 +2458,7 @@ public class Functions
             else
             {
                 //To send email via Exchnage server (IIS)
-                SmtpClient MailClient = new SmtpClient("127.0.0.1");
+                using SmtpClient MailClient = new SmtpClient("127.0.0.1");
                 MailClient.Send(newMail);
             }
         }

@@ -47,9 +47,15 @@ public class SQLServer
         oSqlCommand.CommandTimeout = m_iTimeout;
 
         oSqlCommand.Connection.Open();
-        // If the command throws, the Close below is skipped and the connection is not closed here.
-        long lRows = oSqlCommand.ExecuteNonQuery();
-        oSqlCommand.Connection.Close();
+        long lRows;
+        try
+        {
+            lRows = oSqlCommand.ExecuteNonQuery();
+        }
+        finally
+        {
+            oSqlCommand.Connection.Close();
+        }
         return lRows;
     }
     
@@ -66,7 +72,16 @@ public class SQLServer
         oSqlCommand.Connection.Open();
         // CloseConnection makes the connection close when the caller disposes the reader. The
         // caller must dispose it, or the connection stays open.
-        var oSqlReader = oSqlCommand.ExecuteReader(CommandBehavior.CloseConnection);
+        SqlDataReader oSqlReader;
+        try
+        {
+            oSqlReader = oSqlCommand.ExecuteReader(CommandBehavior.CloseConnection);
+        }
+        catch
+        {
+            oSqlCommand.Connection.Close();
+            throw;
+        }
         return oSqlReader;
     }
 
@@ -75,8 +90,15 @@ public class SQLServer
         var oSqlCommand = new SqlCommand(psCommandText, new SqlConnection(psConnectionString));
         oSqlCommand.CommandTimeout = m_iTimeout;
         oSqlCommand.Connection.Open();
-        var oRetval = oSqlCommand.ExecuteScalar();
-        oSqlCommand.Connection.Close();
+        object oRetval;
+        try
+        {
+            oRetval = oSqlCommand.ExecuteScalar();
+        }
+        finally
+        {
+            oSqlCommand.Connection.Close();
+        }
         return oRetval;
     }
 

@@ -27,12 +27,12 @@ namespace OMS
             byte bTestMode = byte.Parse(System.Configuration.ConfigurationManager.AppSettings["IsTestMode"]);
 
             var orderService = new OrderServiceClient();
-            orderService.ClientCredentials.UserName.UserName = "admin";
+            orderService.ClientCredentials.UserName.UserName = System.Configuration.ConfigurationManager.AppSettings["OrderServiceUserName"];
 
             if (bTestMode == 1)
-                orderService.ClientCredentials.UserName.Password = "123";
+                orderService.ClientCredentials.UserName.Password = System.Configuration.ConfigurationManager.AppSettings["OrderServiceTestPassword"];
             else if (bTestMode == 0)
-                orderService.ClientCredentials.UserName.Password = "<order-service-password>";
+                orderService.ClientCredentials.UserName.Password = System.Configuration.ConfigurationManager.AppSettings["OrderServicePassword"];
 
             orderService.ClientCredentials.ServiceCertificate.Authentication.CertificateValidationMode = X509CertificateValidationMode.ChainTrust;
 

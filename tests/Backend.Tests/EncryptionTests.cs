@@ -1,3 +1,4 @@
+using System;
 using Xunit;
 
 public class EncryptionTests
@@ -10,7 +11,12 @@ public class EncryptionTests
 
         Assert.NotEqual("4111111111111111 O'Neil", cipher);
         Assert.Equal("4111111111111111 O'Neil", des.Decrypt(cipher, "abcdefgh"));
-        Assert.NotEqual("4111111111111111 O'Neil", des.Decrypt(cipher, "hgfedcba"));
+        Assert.ThrowsAny<Exception>(() => des.Decrypt(cipher, "hgfedcba"));
+        // Failures throw: no error text comes back as plain or cipher text.
+        Assert.Throws<FormatException>(() => des.Decrypt("not base64!", "abcdefgh"));
+        Assert.ThrowsAny<Exception>(() => des.Encrypt("4111111111111111", "short"));
+        // The key is its first 8 bytes, so a key with non-ASCII characters works as well.
+        Assert.Equal("4111111111111111", des.Decrypt(des.Encrypt("4111111111111111", "clé secrète"), "clé secrète"));
     }
 
     [Fact]

@@ -63,5 +63,9 @@ public class OrderTests
         Assert.Equal("T1", Db.Scalar("SELECT ResponseTranID FROM EpgLog WHERE VisitID = ?", visitId));
         Assert.Equal("TR1 2AB", Db.Scalar("SELECT Zip FROM ExitContact WHERE VisitID = ?", visitId));
         Assert.Equal("411111", Db.Scalar("SELECT IIN FROM ExitBilling WHERE VisitID = ?", visitId));
+        // The card number and security code are stored only as EncryptionRC4 writes them.
+        var rc4 = new EncryptionRC4();
+        Assert.Equal(rc4.Encrypt("4111111111111111", rc4.EncKey) + " " + rc4.Encrypt("123", rc4.EncKey),
+            Db.Scalar("SELECT CONCAT(CCNumber, ' ', CVV2) FROM ExitBilling WHERE VisitID = ?", visitId));
     }
 }

@@ -44,6 +44,11 @@ public class PixelTests
 
         Assert.Equal(3L, Db.Scalar("SELECT COUNT(*) FROM PublisherPixelLog WHERE VisitID = ? AND StatusID = 5", visitId));
         Assert.Equal("", Functions.CallPixel(NewPublisher(), "Default", "1", visitId, ""));
+
+        // A value shorter than its placeholder leaves the next placeholder to be filled too.
+        string url = "?a=*SubID2*&b=*SubID1*";
+        Functions.CheckUDF(ref url, visitId);
+        Assert.Equal("?a=&b=click-42", url);
     }
 
     [Fact]

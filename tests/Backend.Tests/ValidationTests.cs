@@ -86,9 +86,13 @@ public class ValidationTests
     {
         int thisYear = DateTime.Now.Year;
         var error = new Label();
-        string msg = Functions.ValidateCCForm(error, Box("378282246310005"), Label(), List(DateTime.Now.Month.ToString(), DateTime.Now.Month.ToString()),
-            List(thisYear.ToString(), thisYear.ToString()), Label(), Box("1234"), Label());
+        // A field fixed after a failed check loses its error style; one with no class at all passes too.
+        var fixedNumber = Box("378282246310005");
+        fixedNumber.Attributes["class"] = "field error";
+        string msg = Functions.ValidateCCForm(error, fixedNumber, Label(), List(DateTime.Now.Month.ToString(), DateTime.Now.Month.ToString()),
+            List(thisYear.ToString(), thisYear.ToString()), Label(), new TextBox { Text = "1234" }, Label());
         Assert.Equal("", msg);
+        Assert.DoesNotContain("error", fixedNumber.Attributes["class"]);
 
         var number = Box("card");
         msg = Functions.ValidateCCForm(error, number, Label(), List("1", "1"), List((thisYear - 1).ToString(), (thisYear - 1).ToString()), Label(), Box(""), Label());
