@@ -13,48 +13,32 @@ public class Encryption64
     {
         byte[] inputByteArray = new byte[stringToDecrypt.Length + 1];
         
-        try
-        {
-            key = System.Text.Encoding.UTF8.GetBytes(sEncryptionKey).Take(8).ToArray();
-            using DESCryptoServiceProvider des = new DESCryptoServiceProvider();
-            inputByteArray = Convert.FromBase64String(stringToDecrypt);
-            
-            using MemoryStream ms = new MemoryStream();
-            using ICryptoTransform transform = des.CreateDecryptor(key, IV);
-            using CryptoStream cs = new CryptoStream(ms, transform, CryptoStreamMode.Write);
-           
-            cs.Write(inputByteArray, 0, inputByteArray.Length);
-            cs.FlushFinalBlock();
-            System.Text.Encoding encoding = System.Text.Encoding.UTF8;
+        key = System.Text.Encoding.UTF8.GetBytes(sEncryptionKey).Take(8).ToArray();
+        using DESCryptoServiceProvider des = new DESCryptoServiceProvider();
+        inputByteArray = Convert.FromBase64String(stringToDecrypt);
+        
+        using MemoryStream ms = new MemoryStream();
+        using ICryptoTransform transform = des.CreateDecryptor(key, IV);
+        using CryptoStream cs = new CryptoStream(ms, transform, CryptoStreamMode.Write);
+       
+        cs.Write(inputByteArray, 0, inputByteArray.Length);
+        cs.FlushFinalBlock();
 
-            return encoding.GetString(ms.ToArray());
-        }
-        catch (Exception e)
-        {
-            throw;
-        }
+        return System.Text.Encoding.UTF8.GetString(ms.ToArray());
     }
 
     public string Encrypt(string stringToEncrypt, string SEncryptionKey)
     {
-        try
-        {
-            key = System.Text.Encoding.UTF8.GetBytes(SEncryptionKey).Take(8).ToArray();
-            using DESCryptoServiceProvider des = new DESCryptoServiceProvider();
-            byte[] inputByteArray = System.Text.Encoding.UTF8.GetBytes(stringToEncrypt);
-            using MemoryStream ms = new MemoryStream();
-            using ICryptoTransform transform = des.CreateEncryptor(key, IV);
-            using CryptoStream cs = new CryptoStream(ms, transform, CryptoStreamMode.Write);
+        key = System.Text.Encoding.UTF8.GetBytes(SEncryptionKey).Take(8).ToArray();
+        using DESCryptoServiceProvider des = new DESCryptoServiceProvider();
+        byte[] inputByteArray = System.Text.Encoding.UTF8.GetBytes(stringToEncrypt);
+        using MemoryStream ms = new MemoryStream();
+        using ICryptoTransform transform = des.CreateEncryptor(key, IV);
+        using CryptoStream cs = new CryptoStream(ms, transform, CryptoStreamMode.Write);
 
-            cs.Write(inputByteArray, 0, inputByteArray.Length);
-            cs.FlushFinalBlock();
+        cs.Write(inputByteArray, 0, inputByteArray.Length);
+        cs.FlushFinalBlock();
 
-            string str = Convert.ToBase64String(ms.ToArray());
-            return str;
-        }
-        catch (Exception e)
-        {
-            throw;
-        }
+        return Convert.ToBase64String(ms.ToArray());
     }
 }

@@ -17,7 +17,7 @@ using System.Web.UI.WebControls;
 
 public class Functions
 {
-    public const long LowIntVal = -2147483648;
+    public const long LowIntVal = int.MinValue;
     public static string LPLanguage = ConfigurationManager.AppSettings["LPLanguage"];
 
     public enum PageTypes
@@ -173,9 +173,7 @@ public class Functions
     {
 
         StringBuilder strHtml = new StringBuilder();
-        System.Data.DataTable dtbl = new System.Data.DataTable();
-
-        dtbl = Pixel.GetPublisherPixel(strPValue, strPageType, strVersionID);
+        System.Data.DataTable dtbl = Pixel.GetPublisherPixel(strPValue, strPageType, strVersionID);
 
         if (dtbl.Rows.Count > 0)
         {
@@ -219,9 +217,7 @@ public class Functions
     {
 
         StringBuilder strHtml = new StringBuilder();
-        System.Data.DataTable dtbl = new System.Data.DataTable();
-
-        dtbl = Pixel.GetPublisherPixel(strPValue, strPageType, strVersionID);
+        System.Data.DataTable dtbl = Pixel.GetPublisherPixel(strPValue, strPageType, strVersionID);
 
         if (dtbl.Rows.Count > 0)
         {
@@ -270,8 +266,7 @@ public class Functions
 
         if (pixelUrl.Contains(udfCharacter) && pixelUrl.Length > 2)
         {
-            System.Data.DataTable dtbl = new System.Data.DataTable();
-            dtbl = GetVisitInfo(visitId);
+            System.Data.DataTable dtbl = GetVisitInfo(visitId);
 
             if (dtbl.Rows.Count > 0)
             {
@@ -319,8 +314,7 @@ public class Functions
 
     public static void CheckPixelOrderInfo(ref string pixelUrl, string orderID)
     {
-        System.Data.DataTable dtbl = new System.Data.DataTable();
-        dtbl = GetOrderInfo(int.Parse(orderID));
+        System.Data.DataTable dtbl = GetOrderInfo(int.Parse(orderID));
 
         if (dtbl.Rows.Count > 0)
         {
@@ -404,8 +398,7 @@ public class Functions
         int.TryParse(vid, out intValue);
         if (intValue > 0)
         {
-            System.Data.DataTable dtbl = new System.Data.DataTable();
-            dtbl = GetVersionVariationInfo(intValue);
+            System.Data.DataTable dtbl = GetVersionVariationInfo(intValue);
 
             if (dtbl.Rows.Count > 0)
             {
@@ -441,7 +434,7 @@ public class Functions
     {
         SQLServer objdb = new SQLServer();
 
-        System.Data.DataTable dtbl = new System.Data.DataTable();
+        System.Data.DataTable dtbl;
         StringBuilder sbSproc = new StringBuilder();
         string result = string.Empty;
 
@@ -468,7 +461,7 @@ public class Functions
     {
         SQLServer objdb = new SQLServer();
 
-        System.Data.DataTable dtbl = new System.Data.DataTable();
+        System.Data.DataTable dtbl;
         StringBuilder sbSproc = new StringBuilder();
 
         sbSproc.Append("GetCounties ");
@@ -514,11 +507,8 @@ public class Functions
                 if (!string.IsNullOrEmpty(ConfigurationManager.AppSettings.Get("OfferLimit")))
                     int.TryParse(ConfigurationManager.AppSettings.Get("OfferLimit"), out iDuplicateReleaseDays);
 
-                DateTime dateRange = DateTime.Now.AddDays((double)(iDuplicateReleaseDays * -1));
-
                 if (!string.IsNullOrEmpty(strEmailAddress))
                 {
-                    dtbl = new DataTable();
                     dtbl = GetCCAndEmailBoughtRecently(strEmailAddress, "");
                     if (dtbl.Rows.Count > 0)
                     {
@@ -533,8 +523,7 @@ public class Functions
                     {
                         EncryptionRC4 objEnc = new EncryptionRC4();
                         encryptedNum = objEnc.Encrypt(strCCNumber, objEnc.EncKey);
-                        DataTable dtbl2 = new DataTable();
-                        dtbl2 = GetCCAndEmailBoughtRecently(strEmailAddress, encryptedNum);
+                        DataTable dtbl2 = GetCCAndEmailBoughtRecently(strEmailAddress, encryptedNum);
 
                         if (dtbl2.Rows.Count > 0)
                         {
@@ -614,8 +603,7 @@ public class Functions
 
     public static bool IsMobileDevice()
     {
-        bool match = Regex.IsMatch(HttpContext.Current.Request.UserAgent.ToLower(), GetAppSettingValue("MobileDevices"));
-        return match;
+        return Regex.IsMatch(HttpContext.Current.Request.UserAgent.ToLower(), GetAppSettingValue("MobileDevices"));
     }
 
     #endregion "Mobile Detection"
@@ -1014,7 +1002,6 @@ public class Functions
         sbSproc.Append(objdb.FormatSql(BCounty, false));
         sbSproc.Append(", ");
         sbSproc.Append(objdb.FormatSql(BZip, false));
-        sbSproc.ToString();
 
         try
         {
@@ -1898,9 +1885,8 @@ public class Functions
         if (len >= 13 && len <= 16)
         {
             int numSum = 0;
-            int isOdd = 0;
-            char[] digit = new char[len];
-            digit = creditCardNumber.ToCharArray();
+            int oddSum = 0;
+            char[] digit = creditCardNumber.ToCharArray();
             Array.Reverse(digit, 0, len);
             for (int i = 0; i < len; i++)
             {
@@ -1914,11 +1900,11 @@ public class Functions
                     if (tmp > 9)
                         tmp -= 9;
 
-                    isOdd += tmp;
+                    oddSum += tmp;
                 }
             }
 
-            if ((numSum + isOdd) % 10 == 0)
+            if ((numSum + oddSum) % 10 == 0)
             {
                 return true;
             }
@@ -2184,7 +2170,7 @@ public class Functions
                 HtmlGenericControl lbAuthorize)
     {
         string strMsg = "";
-        long numInteen = 0;
+        long numCardNumber = 0;
 
         //VALIDATE Name On Card
         if (!Regex.IsMatch(NameOnCard.Text, @"^[a-zA-Z\s\'\.\-]+$"))
@@ -2196,8 +2182,7 @@ public class Functions
             NameOnCard.Attributes["class"] = NameOnCard.Attributes["class"]?.Replace("error", "");
 
         //Card Number
-        numInteen = 0;
-        if (!Int64.TryParse(CardNumber.Text, out numInteen))
+        if (!Int64.TryParse(CardNumber.Text, out numCardNumber))
         {
             strMsg = strMsg + GetErrorMsg("ValidationCardNumber") + "<br>";
             CardNumber.Attributes["class"] = CardNumber.Attributes["class"] + " error";
@@ -2268,11 +2253,10 @@ public class Functions
                 HtmlGenericControl lbSecurityCode)
     {
         string strMsg = "";
-        long numInteen = 0;
+        long numCardNumber = 0;
 
         //Card Number
-        numInteen = 0;
-        if (!Int64.TryParse(CardNumber.Text, out numInteen))
+        if (!Int64.TryParse(CardNumber.Text, out numCardNumber))
         {
             strMsg = strMsg + GetErrorMsg("ValidationCardNumber") + "<br>";
             CardNumber.Attributes["class"] = CardNumber.Attributes["class"] + " error";
@@ -2333,11 +2317,11 @@ public class Functions
                 TextBox SecurityCode, HtmlGenericControl lbSecurityCode, CheckBox bAuthorize, HtmlGenericControl lbAuthorize)
     {
         string strMsg = "";
-        long numInteen = 0;
+        long numCardNumber = 0;
 
         // VALIDATION - Credit Card Information
 
-        if (!Int64.TryParse(CardNumber.Text, out numInteen))
+        if (!Int64.TryParse(CardNumber.Text, out numCardNumber))
         {
             strMsg = strMsg + "<ul><li> Card Number is either missing or invalid.</li></ul>";
             lbCardNumber.Style["color"] = "#ff3000";

@@ -102,7 +102,6 @@ public class Pixel
         strSQLBuilder.Append(objSQLServer.FormatSql(strPixelType, false));
         strSQLBuilder.Append(", ");
         strSQLBuilder.Append(objSQLServer.FormatSql(strMode, false));
-        strSQLBuilder.ToString();
 
         try
         {

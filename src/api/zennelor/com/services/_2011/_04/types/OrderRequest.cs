@@ -1,7 +1,3 @@
-using System;
-using System.Data.SqlClient;
-using api.zennelor.com.services;
-
 namespace api.zennelor.com.services._2011._04.types
 {
     [System.Runtime.Serialization.DataContractAttribute(Name = "OrderRequest", Namespace = "http://api.zennelor.com/services/2011/04/types", IsReference = true)]
