@@ -1,5 +1,5 @@
 -- The back end's store on MariaDB: the tables, the stored procedures that the code calls (each with
--- its parameters in the order of the call) and the reference rows the jobs read.
+-- its parameters in the order of the call) and the reference rows the code reads.
 -- The SQL Server stand-in runs each batch `name arg, ...` as CALL name(?, ...).
 
 DROP DATABASE IF EXISTS backend;
